@@ -1,0 +1,32 @@
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using System.Threading.Tasks;
+using IxbeRio.ScapBoeing.Basis;
+using Volo.Abp.Domain.Repositories;
+
+namespace IxbeRio.ScapBoeing.Takeoff;
+
+public interface IPoptRepository : IRepository<Popt, Guid>
+{
+    Task<List<Popt>> GetListAsync(
+        string? filterText = null,
+        AcType? acType = null,
+        EngineType? engineType = null,
+        string? sorting = null,
+        int maxResultCount = int.MaxValue,
+        int skipCount = 0,
+        CancellationToken cancellationToken = default
+    );
+
+    /// <summary>
+    /// The first filter is named identifier here but filterText in GetListAsync. Callers using
+    /// named arguments must use the matching name for each method.
+    /// </summary>
+    Task<long> GetCountAsync(
+        string? identifier = null,
+        AcType? acType = null,
+        EngineType? engineType = null,
+        CancellationToken cancellationToken = default
+    );
+}
