@@ -1,0 +1,17 @@
+global using System;
+global using System.Collections.Generic;
+global using System.Linq;
+global using System.Threading.Tasks;
+global using IxbeRio.RunwayUtils;
+global using IxbeRio.ScapBoeing.Basis;
+global using IxbeRio.ScapBoeing.Scap;
+global using IxbeRio.ScapCommon;
+global using IxbeRio.ScapCommon.Attributes;
+global using IxbeRio.ScapCommon.Extensions;
+global using IxbeRio.ScapCommon.Scap;
+global using IxbeRio.ScapCommon.Scap.Data;
+global using IxbeRio.ScapCommon.Scap.Interface;
+global using IxbeRio.ScapCommon.Scap.ScapInterface;
+global using IxbeRio.ScapCommon.Scap.Units;
+global using Volo.Abp;
+global using Volo.Abp.DependencyInjection;

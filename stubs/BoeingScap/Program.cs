@@ -1,0 +1,2 @@
+// Stand-in for Boeing's STAS and LAND programs.
+System.Console.WriteLine("stub");
