@@ -3,11 +3,9 @@ using IxbeRio.AirportManagement.AirportInformation;
 using IxbeRio.ScapBoeing.Basis.Caching;
 using IxbeRio.ScapBoeing.Landing;
 using IxbeRio.ScapBoeing.Landing.Caching;
-using IxbeRio.ScapBoeing.Landing.Operation;
 using IxbeRio.ScapBoeing.Scap;
 using IxbeRio.ScapBoeing.Scap.Data;
 using IxbeRio.ScapBoeing.Scap.Landing;
-using IxbeRio.ScapBoeing.Scap.OutputModel;
 using IxbeRio.ScapCommon.Extensions;
 using IxbeRio.ScapCommon.Scap;
 using Volo.Abp.AutoMapper;
@@ -136,19 +134,19 @@ public class ScapLdgAutoMapperProfile : Profile
             .ForMember(dest => dest.SelectedMaxComputationalWeightInKilograms,
                 opt => opt.MapFrom(src => src.SelectedMaxComputationalWeight != null
                     ? src.SelectedMaxComputationalWeight.Value.ConvertFromTo(src.Unit.Weight, WeightUnit.Kilogram)
-                    : null))
+                    : (double?)null))
             .ForMember(dest => dest.ThresholdSpeedIncrementInKt,
                 opt => opt.MapFrom(src => src.ThresholdSpeedIncrement != null
                     ? src.ThresholdSpeedIncrement.Value.ConvertFromTo(src.Unit.Speed, SpeedUnit.Knot)
-                    : null))
+                    : (double?)null))
             .ForMember(dest => dest.ApproachClimbSpeedIncrementOrFixedSpeedInKt,
                 opt => opt.MapFrom(src => src.ApproachClimbSpeedIncrementOrFixedSpeed != null
                     ? src.ApproachClimbSpeedIncrementOrFixedSpeed.Value.ConvertFromTo(src.Unit.Speed, SpeedUnit.Knot)
-                    : null))
+                    : (double?)null))
             .ForMember(dest => dest.LandingClimbSpeedIncrementOrFixedSpeedInKt,
                 opt => opt.MapFrom(src => src.LandingClimbSpeedIncrementOrFixedSpeed != null
                     ? src.LandingClimbSpeedIncrementOrFixedSpeed.Value.ConvertFromTo(src.Unit.Speed, SpeedUnit.Knot)
-                    : null));
+                    : (double?)null));
 
         // Must apply the same defaults as the map from Confl, or cached and stored configurations
         // would give different inputs.

@@ -20,9 +20,7 @@ namespace IxbeRio.ScapBoeing.FluentValidators
             this.When(x=>x.Unit.Temperature==TemperatureUnit.Celsius, () => 
             {
 
-                // Equal(0) requires the enum value whose underlying number is 0, which the message
-                // calls off.
-                RuleFor(x => x.Conf.AntiIcing3).Equal(0).When(x => x.Xmet.Temperature >= 11).WithMessage("当道面污染状态为湿 & 外界温度大于等于11℃时, 防冰设置应为[关]");
+                RuleFor(x => x.Conf.AntiIcing3).Equal(AntiIcing3.Off).When(x => x.Xmet.Temperature >= 11).WithMessage("当道面污染状态为湿 & 外界温度大于等于11℃时, 防冰设置应为[关]");
                 RuleFor(x => x.Conf.AntiIcing3).Equal(AntiIcing3.EngineAntiIcingOn).When(x =>
                 {
                     var xmetTemperature = x.Xmet.Temperature;
@@ -38,7 +36,7 @@ namespace IxbeRio.ScapBoeing.FluentValidators
             {
                 // The Fahrenheit limits are the Celsius ones converted: 11 °C × 9/5 + 32 = 51.8
                 // °F, and 5 °C gives 41 °F. Keep both blocks in step when a limit changes.
-                RuleFor(x => x.Conf.AntiIcing3).Equal(0).When(x => x.Xmet.Temperature >= 51.8).WithMessage("当道面污染状态为湿 & 外界温度大于等于51.8℉时, 防冰设置应为[关]");
+                RuleFor(x => x.Conf.AntiIcing3).Equal(AntiIcing3.Off).When(x => x.Xmet.Temperature >= 51.8).WithMessage("当道面污染状态为湿 & 外界温度大于等于51.8℉时, 防冰设置应为[关]");
                 RuleFor(x => x.Conf.AntiIcing3).Equal(AntiIcing3.EngineAntiIcingOn).When(x =>
                 {
                     var xmetTemperature = x.Xmet.Temperature;
@@ -51,7 +49,7 @@ namespace IxbeRio.ScapBoeing.FluentValidators
             });
             this.When(x => x.Unit.Temperature == TemperatureUnit.Celsius, () =>
             {
-                RuleFor(x => x.Conf.AntiIcing4).Equal(0).When(x => x.Xmet.Temperature >= 11).WithMessage("当道面污染状态为湿 & 外界温度大于等于11℃时, 防冰设置应为[关]");
+                RuleFor(x => x.Conf.AntiIcing4).Equal(AntiIcing4.Off).When(x => x.Xmet.Temperature >= 11).WithMessage("当道面污染状态为湿 & 外界温度大于等于11℃时, 防冰设置应为[关]");
                 RuleFor(x => x.Conf.AntiIcing4).Equal(AntiIcing4.EngineAntiIcingOn).When(x =>
                 {
                     var xmetTemperature = x.Xmet.Temperature;
@@ -66,7 +64,7 @@ namespace IxbeRio.ScapBoeing.FluentValidators
             });
             this.When(x => x.Unit.Temperature == TemperatureUnit.Fahrenheit, () =>
             {
-                RuleFor(x => x.Conf.AntiIcing4).Equal(0).When(x => x.Xmet.Temperature >= 51.8).WithMessage("当道面污染状态为湿 & 外界温度大于等于51.8℉时, 防冰设置应为[关]");
+                RuleFor(x => x.Conf.AntiIcing4).Equal(AntiIcing4.Off).When(x => x.Xmet.Temperature >= 51.8).WithMessage("当道面污染状态为湿 & 外界温度大于等于51.8℉时, 防冰设置应为[关]");
                 RuleFor(x => x.Conf.AntiIcing4).Equal(AntiIcing4.EngineAntiIcingOn).When(x =>
                 {
                     var xmetTemperature = x.Xmet.Temperature;

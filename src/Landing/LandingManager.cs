@@ -5,7 +5,6 @@ using IxbeRio.ScapBoeing.Basis;
 using IxbeRio.ScapBoeing.Landing.Caching;
 using IxbeRio.ScapBoeing.Scap;
 using IxbeRio.ScapBoeing.Scap.Caching;
-using IxbeRio.ScapBoeing.Scap.Interface;
 using IxbeRio.ScapBoeing.Scap.Landing;
 using IxbeRio.ScapBoeing.Version;
 using IxbeRio.ScapCommon.Extensions;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Text;
-using IxbeRio.ScapBoeing.Constants;
 using IxbeRio.ScapCommon.Scap;
 using IxbeRio.ScapCommon.Scap.Parser;
 using IxbeRio.ScapCommon.Scap.ScapInterface;

@@ -2,7 +2,7 @@ using IxbeRio.ScapBoeing.Basis.Caching;
 using IxbeRio.ScapBoeing.Scap.Data;
 using IxbeRio.ScapBoeing.Takeoff;
 
-using Extensions = IxbeRio.ZmvbMissia.Extensions;
+using ZmvbExtensions = IxbeRio.ZmvbMissia.Extensions;
 using Math = System.Math;
 
 namespace IxbeRio.ScapBoeing.Scap.Takeoff;
@@ -59,8 +59,8 @@ public class ScapToManager : ScapBoeingManagerBase<ScapTo>, IScapToManager
         {
             // Each runway gets its own deep copies of the shared options and configuration, so
             // changes made in one ScapTo cannot affect another.
-            var popt0 = Extensions.ObjectExtensions.DeepCopy(popt);
-            var conf0 = Extensions.ObjectExtensions.DeepCopy(conf);
+            var popt0 = ZmvbExtensions.ObjectExtensions.DeepCopy(popt);
+            var conf0 = ZmvbExtensions.ObjectExtensions.DeepCopy(conf);
 
             // The stored magnetic bearing is used first; otherwise it is derived from the runway
             // identifier.

@@ -3,7 +3,6 @@ using IxbeRio.ScapBoeing.Version;
 using IxbeRio.ScapCommon.Attributes;
 using IxbeRio.ScapCommon.Extensions;
 using IxbeRio.ScapCommon.Scap;
-using IxbeRio.ScapCommon.Scap.Checksum;
 using IxbeRio.ScapCommon.Scap.Interface;
 using IxbeRio.ScapCommon.Scap.ScapInterface;
 using IxbeRio.ScapCommon.Scap.Units;
