@@ -91,7 +91,7 @@ public class ScapLdgManager : ScapBoeingManagerBase<ScapLdg>, IScapLdgManager
                     maxHeadWindComponentInKt,
                     maxTailWindComponentInKt,
                     maxCrossWindComponentInKt
-                ).SetQnh(input.QnhInHPa);
+                ).SetQnh(input.QnhInHPa, PressureUnit.HectoPascal);
             var rwyData = ObjectMapper.Map<BoeingQfuItem, ScapLdgRunwayData>(qfu);
             return new ScapLdg(commonLinpa, popt, conf, meteorologicalConditions, rwyData);
         }).ToArray();

@@ -226,18 +226,25 @@ public abstract class ScapManagerBase<TScapIn, TAcType, TEngineType, TBlock> : D
         if (RedirectProcessStandardInput)
         {
             var bytes = await GetRedirectStandardInputBytesAsync(identifier).ConfigureAwait(false);
-            if (bytes != null)
+            try
             {
-                await process.StandardInput.BaseStream.WriteAsync(bytes).ConfigureAwait(false);
-            }
+                if (bytes != null)
+                {
+                    await process.StandardInput.BaseStream.WriteAsync(bytes).ConfigureAwait(false);
+                }
 
-            process.StandardInput.Close();
+                process.StandardInput.Close();
+            }
+            catch (IOException)
+            {
+                // The program ended without reading its input; its exit code and files tell the rest.
+            }
         }
 
         await process.WaitForExitAsync().ConfigureAwait(false);
         await Task.WhenAll(stdout, stderr).ConfigureAwait(false);
-        Logger.LogDebug("SCAP {Stage} {Name} exited with {ExitCode}: {Error}", CalculationStage,
-            GetScapNameFunc(identifier), process.ExitCode, stderr.Result);
+        Logger.Log(process.ExitCode == 0 ? LogLevel.Debug : LogLevel.Warning, "SCAP {Stage} {Name} exited with {ExitCode}: {Error}",
+            CalculationStage, GetScapNameFunc(identifier), process.ExitCode, stderr.Result);
     }
 
     /// <summary>
