@@ -43,7 +43,10 @@ public abstract class AircraftTypeRepositoryBase<TEntity> : InMemoryRepository<T
     {
         if (!filterText.IsNullOrWhiteSpace())
         {
-            query = query.Where("AcType.ToString().Contains(@0) || EngineType.ToString().Contains(@0)", filterText);
+            // Dynamic LINQ refuses ToString() on an enum member, so match the names here.
+            query = query.Where("@0.Contains(AcType) || @1.Contains(EngineType)",
+                Enum.GetValues<AcType>().Where(x => x.ToString().Contains(filterText!)).ToList(),
+                Enum.GetValues<EngineType>().Where(x => x.ToString().Contains(filterText!)).ToList());
         }
 
         if (acType.HasValue)

@@ -113,10 +113,10 @@ public class TabularScapCasesParser : IScapCasesParser<ScapBoeingDomainModule>
         var unlsMnemonic = formattedScapInText.Skip(elements.Length + 1).First().ToUpper();
         var unls = formattedScapInText.Skip(elements.Length + 2)
             .TakeWhileIncludingLast(line => line[^1] != '/').ToArray(); // Should not have Index Out Of Range...
-        // Positions count every value, including skipped 9.E20 ones, so the remaining items keep
-        // their original positions.
+        // Positions count every value, including skipped 9.E20 / 9E20 ones, so the remaining items
+        // keep their original positions.
         var unlsMap = unls.SelectMany(line => line.Split(['\t', '/'], StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries))
-            .Select((item, i) => item != "9.E20" ? new ScapItem(i + 1, double.Parse(item)) : null)
+            .Select((item, i) => item is "9.E20" or "9E20" ? null : new ScapItem(i + 1, double.Parse(item)))
             .Where(x => x != null).ToDictionary(x => x!.Position);
         arrayMap[unlsMnemonic] = new ScapArray(unlsMnemonic) { ItemMap = unlsMap };
         
@@ -125,7 +125,6 @@ public class TabularScapCasesParser : IScapCasesParser<ScapBoeingDomainModule>
         var unumMnemonic = formattedScapInText.Skip(elements.Length + 2 + unls.Length).First().ToUpper();
         var unums = formattedScapInText.Skip(elements.Length + 3 + unls.Length)
             .TakeWhileIncludingLast(line => line[^1] != '/').ToArray(); // Should not have Index Out Of Range...
-        // This array also skips the "9E20" spelling; the first array only skips "9.E20".
         var unumMap = unums.SelectMany(line => line.Split(['\t', '/'], StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries))
             .Select((item, i) => item is "9.E20" or "9E20" ? null : new ScapItem(i + 1, double.Parse(item)))
             .Where(x => x != null).ToDictionary(x => x!.Position);
