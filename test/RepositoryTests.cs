@@ -60,7 +60,7 @@ public class RepositoryTests : ScapBoeingTestBase
     [InlineData(null, AcType.EFW, EngineType.Cfm56_5, 1)]
     [InlineData("BD", null, EngineType.Cfm56_7, 1)]
     [InlineData(null, AcType.B777F, null, 0)]
-    public async Task Count_Agrees_With_The_List(string filterText, AcType? acType, EngineType? engineType, int expected)
+    public async Task Count_Agrees_With_The_List(string? filterText, AcType? acType, EngineType? engineType, int expected)
     {
         await Get<IDataSeeder>().SeedAsync(new DataSeedContext());
         var repository = Get<IConfRepository>();

@@ -16,9 +16,9 @@ namespace IxbeRio.ScapBoeing;
 /// </summary>
 public abstract class ScapTestHost : ScapBoeingTestBase
 {
-    protected const AcType TestAcType = AcType.EFR;
+    protected const AcType TestAcType = TestData.Ac;
 
-    protected const EngineType TestEngineType = EngineType.EnhancedCfm56_7;
+    protected const EngineType TestEngineType = TestData.Engine;
 
     private Guid? _aircraftDatabaseId;
 
@@ -46,39 +46,10 @@ public abstract class ScapTestHost : ScapBoeingTestBase
             await databases.SaveBlobAsync(database.Id, file, Encoding.ASCII.GetBytes(file)).ConfigureAwait(false);
         }
 
-        await Get<IConfManager>().CreateAsync(TestAcType, TestEngineType, SlatFlapChoice.Choice1,
-            AirConditioning3.EitherStateOn, AntiSkid.On, ThrustReverseCredit.Credit, LandingGearPositionAfterFirstSegment.Up,
-            PowerManagementSystem.Normal, TakeoffFlapPosition.PositionNo1, TakeoffFlapPosition.PositionNo25, null,
-            AntiIcing3.BothEngineAntiIcingOffWingHeatingForAllFlight, null, TireSpeed.Mph225,
-            ApproachClimbFlapPosition.PositionNo15, AirConditioning2.EitherStateOn,
-            AntiIcing3.BothEngineAntiIcingOffWingHeatingForAllFlight, TailskidConfiguration.Standard,
-            LandingFlapPosition4.PositionNo30, 66000, ApproachClimbSpeedFlag2.Off, null,
-            FlightManagementComputerConfiguration.Standard, FlapCutoutRestorationDoors.NotInstalled).ConfigureAwait(false);
-        await Get<IPoptManager>().CreateAsync(TestAcType, TestEngineType, V1VrRangeChoice.V1VrRange2, V1VrChoice.Vrm,
-            ImprovedClimbChoice.Dig6, 0, TakeoffFlightPath.Js1_Normal, 0, 0, FixedGrossLevelOffHeightFlag.dg3_5,
-            SelectedMaxComputationalWeightFlag.Off, TakeoffThrustTimeLimit.Max, ImprovedClimbRangeChoice.H0945,
-            OutputDistanceAdjustmentFlag.ASDA, LowestLimitOrFixedGrossLevelOffHeightType.H35,
-            DividedClimbRunwayLimitedWeightFlag.Off, AccountForContaminantDragDuringRtoOperation.Account,
-            lowestLimitGrossLevelOffHeightInFeet: 400, deratedTakeoffThrustLevelOfB28: 0,
-            forwardCenterOfGravityPositionLimitFlag4: ForwardCenterOfGravityPositionLimitFlag4.Off,
-            dryCheckDeactivation: DryCheckDeactivation.Off,
-            useMfrRecommendedAlignmentDistancesFlag: UseMfrRecommendedAlignmentDistancesFlag.BeforeRoto_SimilarToMfrEnd,
-            assumedTemperatureMaxThrustPowerReduction: AssumedTemperatureMaxThrustPowerReduction.Max1_38_25_BelowThermal,
-            maxUsableAssumedTemperatureCalculation: MaxUsableAssumedTemperatureCalculation.Max1_19_30mIAS).ConfigureAwait(false);
-
-        await Get<IConflManager>().CreateAsync(TestAcType, TestEngineType, ApproachClimbFlapPosition.PositionNo15,
-            AirConditioning2.EitherStateOn, AntiIcing3.BothEngineAntiIcingOffWingHeatingForAllFlight, GroundSpoilers.Auto,
-            AntiSkid.On, ThrustReverseCredit.Credit, LandingGearPositionForApproachLandingAndGoAround.Down,
-            PowerManagementSystem.Normal, AutoBrakesChoice.Manual, LandingCategoryChoice.Nominal,
-            ResidualIceAccretion.Negligible, 1, LandingFlapPosition3.PositionNo30, LandingFlapPosition4.PositionNo30,
-            ReverseThrustLevelSelection.MaximumRTO).ConfigureAwait(false);
-        await Get<IPoptlManager>().CreateAsync(TestAcType, TestEngineType, SelectedMaxComputationalWeightFlag.Off,
-            ForwardCenterOfGravityPositionLimitFlag2.Off, ThresholdSpeedFlag.Off, ApproachClimbGrossGradientFlag.Off,
-            LandingClimbGrossGradientFlag.Off, LandingClimbSpeedFlag.Off,
-            approachClimbSpeedFlagOfOpts034: ApproachClimbSpeedFlagOfOpts034.VApp1_s1_38,
-            approachClimbSpeedFlagOfOpts013: ApproachClimbSpeedFlagOfOpts013.OneEngineInoperative,
-            landingDistanceCalculationMode: LandingDistanceCalculationMode.LandingCalculation,
-            brakeTemperatureIndicationPriorToLanding: 0).ConfigureAwait(false);
+        await Get<IConfManager>().CreateFromAsync(TestData.NewConf()).ConfigureAwait(false);
+        await Get<IPoptManager>().CreateFromAsync(TestData.NewPopt()).ConfigureAwait(false);
+        await Get<IConflManager>().CreateFromAsync(TestData.NewConfl()).ConfigureAwait(false);
+        await Get<IPoptlManager>().CreateFromAsync(TestData.NewPoptl()).ConfigureAwait(false);
     }
 
     public override async Task DisposeAsync()
