@@ -81,6 +81,26 @@ public static class Atmosphere
     /// 1.5 % off per kt of tail wind.
     /// </summary>
     public static double WindFactor(double windKnots) => windKnots >= 0 ? 1 + 0.004 * windKnots : 1 + 0.015 * windKnots;
+
+    /// <summary>
+    /// Pressure altitude in ft, temperature in C and density ratio at the runway, from the met array
+    /// <paramref name="met"/> ((4) altitude flag, (5) its value); null, with an error line, when the
+    /// density ratio is out of range.
+    /// </summary>
+    public static (double PressureAltitude, double Celsius, double Density)? Air(ScapInput input, string met,
+        double elevation, double temperature, Units units, string runway, List<string> errors)
+    {
+        var pressureAltitude = PressureAltitudeFeet(input.Get(met, 4), input.Get(met, 5), units.AltitudeToFeet(elevation), units);
+        var celsius = units.TemperatureToCelsius(temperature);
+        var density = DensityRatio(pressureAltitude, celsius);
+        if (double.IsNaN(density) || density <= 0.3)
+        {
+            errors.Add($"RUNWAY {runway}: ALTITUDE {pressureAltitude:0} FT / TEMPERATURE {celsius:0} C OUT OF RANGE");
+            return null;
+        }
+
+        return (pressureAltitude, celsius, density);
+    }
 }
 
 /// <summary>
@@ -132,20 +152,15 @@ public static class Takeoff
             return results;
         }
 
-        var elevationFeet = units.AltitudeToFeet(elevation.Value);
-        var pressureAltitude = Atmosphere.PressureAltitudeFeet(input.Get("XMET", 4), input.Get("XMET", 5), elevationFeet, units);
-        var celsius = units.TemperatureToCelsius(temperature.Value);
-        var density = Atmosphere.DensityRatio(pressureAltitude, celsius);
-        if (double.IsNaN(density) || density <= 0.3)
+        if (Atmosphere.Air(input, "XMET", elevation.Value, temperature.Value, units, runway, errors) is not { } air)
         {
-            errors.Add($"RUNWAY {runway}: ALTITUDE {pressureAltitude:0} FT / TEMPERATURE {celsius:0} C OUT OF RANGE");
             return results;
         }
 
         // Weight grows with the square root of the effective length and of the density ratio, and
         // with the flap setting (0.4 % per degree from flap 5).
         var flapDegrees = Math.Clamp(flap.Value, 0, 30);
-        var weight = 1500 * Math.Sqrt(effective) * Math.Sqrt(density) * (1 + 0.004 * (flapDegrees - 5));
+        var weight = 1500 * Math.Sqrt(effective) * Math.Sqrt(air.Density) * (1 + 0.004 * (flapDegrees - 5));
         if ((input.Get("POPT", 23) ?? 0) != 0 && input.Get("POPT", 24) is { } selected)
         {
             weight = Math.Min(weight, units.WeightToKilograms(selected));
@@ -166,7 +181,7 @@ public static class Takeoff
         results[("CLIMIT", 19)] = Math.Round(units.SpeedFromKnots(v1Balanced), 1);
         // N1 (%) rises 0.3 per 1000 ft of pressure altitude and 0.08 per degree C, at most 102.
         results[("CLIMIT", 27)] = 1;
-        results[("CLIMIT", 28)] = Math.Round(Math.Min(102, 93 + 0.3 * pressureAltitude / 1000 + 0.08 * celsius), 1);
+        results[("CLIMIT", 28)] = Math.Round(Math.Min(102, 93 + 0.3 * air.PressureAltitude / 1000 + 0.08 * air.Celsius), 1);
         return results;
     }
 
@@ -210,20 +225,15 @@ public static class Landing
             return results;
         }
 
-        var elevationFeet = units.AltitudeToFeet(elevation.Value);
-        var pressureAltitude = Atmosphere.PressureAltitudeFeet(input.Get("XMETL", 4), input.Get("XMETL", 5), elevationFeet, units);
-        var celsius = units.TemperatureToCelsius(temperature.Value);
-        var density = Atmosphere.DensityRatio(pressureAltitude, celsius);
-        if (double.IsNaN(density) || density <= 0.3)
+        if (Atmosphere.Air(input, "XMETL", elevation.Value, temperature.Value, units, runway, errors) is not { } air)
         {
-            errors.Add($"RUNWAY {runway}: ALTITUDE {pressureAltitude:0} FT / TEMPERATURE {celsius:0} C OUT OF RANGE");
             return results;
         }
 
         // The stopping distance is 0.022 m per kg at density ratio 1, growing as the density falls;
         // the wind factor applies, and 3 % of length per % of up slope is gained.
         var wind = units.SpeedToKnots(input.Get("XMETL", 2) ?? 0);
-        var weight = allowed / 1.67 / wet * density / 0.022 * Atmosphere.WindFactor(wind)
+        var weight = allowed / 1.67 / wet * air.Density / 0.022 * Atmosphere.WindFactor(wind)
                      * (1 + 0.03 * (input.Get("RWYDL", 3) ?? 0));
         results[("CLIMIL", 1)] = Math.Round(units.WeightFromKilograms(weight));
         return results;
