@@ -21,5 +21,8 @@ public class AirportTextTests : ScapBoeingTestBase
         Assert.Equal("AIRPORT1\n\t'ZBAA'\t'CAPITAL'\t'BEI''JING'\t'FMRT'\t115\n"
                      + "RWYS\n\t'18L'\t0\t3048\t0\t61\t2743\t0.10\t0.20\t-0.10\t1\t3\n\t100.00\t2000.00\t50.00\n",
             airport.ToString().Replace("\r\n", "\n"));
+        Assert.StartsWith("AIRPORT1\n\t'ZBAD'\t'DAXING'\t''\t",
+            new Airport1("ZBAD", "DAXING", null, ObstacleDatumFlag.ThresholdElevation, 100, new List<RwysData> { runway })
+                .ToString().Replace("\r\n", "\n"));
     }
 }

@@ -85,7 +85,7 @@ public class Airport1
 
         sb.AppendLine("AIRPORT1");
         // Quotes inside name and city are doubled so the quoted text fields stay intact.
-        sb.AppendFormat("\t'{0}'\t'{1}'\t'{2}'\t", IcaoIdentifier,  Name.Replace("'", "''"), City.Replace("'", "''"));
+        sb.AppendFormat("\t'{0}'\t'{1}'\t'{2}'\t", IcaoIdentifier,  Name.Replace("'", "''"), City?.Replace("'", "''"));
         var unit1 = Unit.Altitude == AltitudeUnit.Meter ? 'M' : 'F';
         var unit2 = Unit.Distance == DistanceUnit.Meter ? 'M' : 'F';
         // Four-character flag field made of the altitude unit letter, the distance unit letter,
