@@ -158,16 +158,14 @@ public static class Program
                 errors.Add(error);
             }
 
-            var values = combination.Concat(input.OutputVariables
-                    .Select(v => results.TryGetValue((v.Array, v.Position), out var r) ? r : (double?)null))
-                .Select(v => v is { } d ? d.ToString(Inv) : "9E20");
-            table.AppendLine(string.Join(' ', values));
+            var outputs = input.OutputVariables
+                .Select(v => results.TryGetValue((v.Array, v.Position), out var r) ? r : (double?)null).ToList();
+            table.AppendLine(string.Join(' ', combination.Concat(outputs).Select(v => v is { } d ? d.ToString(Inv) : "9E20")));
 
             listing.AppendLine(string.Join("  ", input.InputVariables.Select((v, i) => v.Label + "=" + Format(combination[i]))));
-            foreach (var variable in input.OutputVariables)
+            for (var i = 0; i < outputs.Count; i++)
             {
-                listing.AppendLine($"    {variable.Label,-12}"
-                                   + Format(results.TryGetValue((variable.Array, variable.Position), out var r) ? r : null));
+                listing.AppendLine($"    {input.OutputVariables[i].Label,-12}" + Format(outputs[i]));
             }
         }
     }
@@ -257,9 +255,9 @@ public sealed class ScapInput
                 foreach (var value in current.Split(['\t', '/'], StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries))
                 {
                     position++;
-                    if (value is not ("9.E20" or "9E20"))
+                    if (ParseValue(value) is { } number)
                     {
-                        items[position] = double.Parse(value, CultureInfo.InvariantCulture);
+                        items[position] = number;
                     }
                 }
 

@@ -85,11 +85,7 @@ public static class ScapCaseExtensions
             .ToList();
         foreach (var property in properties)
         {
-            var converted = ConvertValue(value, property.PropertyType);
-            if (converted != null || IsNullable(property.PropertyType))
-            {
-                property.SetValue(source, converted);
-            }
+            SetValue(source, property, ConvertValue(value, property.PropertyType));
         }
 
         if (properties.Count == 0)
@@ -261,9 +257,12 @@ public static class ScapCaseExtensions
 
     private static bool IsNullable(Type type) => !type.IsValueType || Nullable.GetUnderlyingType(type) != null;
 
-    private static void SetValue(object target, PropertyInfo property, object value)
+    /// <summary>
+    /// Sets a public settable property, unless it is a null for a non-nullable value type.
+    /// </summary>
+    internal static void SetValue(object target, PropertyInfo property, object value)
     {
-        if (property.SetMethod != null && (value != null || IsNullable(property.PropertyType)))
+        if (property?.SetMethod != null && (value != null || IsNullable(property.PropertyType)))
         {
             property.SetValue(target, value);
         }

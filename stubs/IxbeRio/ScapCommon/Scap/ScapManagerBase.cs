@@ -160,8 +160,9 @@ public abstract class ScapManagerBase<TScapIn, TAcType, TEngineType, TBlock> : D
         var identifier = GuidGenerator.Create();
         var scapName = GetScapNameFunc(identifier);
         var inPath = Path.Combine(workingDirectory, GetScapInName(identifier));
-        var outputNames = GetOutputFileNames(workingDirectory, identifier);
         var extraName = GetExtraParsingScapName(scapName);
+        var producedPaths = GetOutputFileNames(workingDirectory, identifier).Append(extraName).Where(x => x != null)
+            .Distinct().Select(x => Path.Combine(workingDirectory, x)).ToArray();
         try
         {
             var model = await MapToRenderModelAsync(chunk.GroupBy(x => x.UniIdentifier)
@@ -171,9 +172,7 @@ public abstract class ScapManagerBase<TScapIn, TAcType, TEngineType, TBlock> : D
 
             await RunProcessAsync(executable, workingDirectory, identifier).ConfigureAwait(false);
 
-            var files = outputNames.Append(extraName).Where(x => x != null).Distinct()
-                .Select(x => Path.Combine(workingDirectory, x)).Where(File.Exists)
-                .ToDictionary(x => x, File.ReadAllBytes);
+            var files = producedPaths.Where(File.Exists).ToDictionary(x => x, File.ReadAllBytes);
             var extra = extraName == null ? null : files.GetValueOrDefault(Path.Combine(workingDirectory, extraName));
             var error = files.GetValueOrDefault(Path.Combine(workingDirectory, GetScapErrName(identifier)));
             error = error is { Length: > 0 } ? error : null;
@@ -200,7 +199,7 @@ public abstract class ScapManagerBase<TScapIn, TAcType, TEngineType, TBlock> : D
         }
         finally
         {
-            foreach (var path in outputNames.Append(extraName).Where(x => x != null).Select(x => Path.Combine(workingDirectory, x)).Append(inPath))
+            foreach (var path in producedPaths.Append(inPath))
             {
                 if (File.Exists(path)) File.Delete(path);
             }
@@ -271,11 +270,5 @@ public abstract class ScapManagerBase<TScapIn, TAcType, TEngineType, TBlock> : D
     }
 
     private static void SetProperty(object target, string name, object value)
-    {
-        var property = target.GetType().GetProperty(name);
-        if (property?.SetMethod != null && (value != null || Nullable.GetUnderlyingType(property.PropertyType) != null))
-        {
-            property.SetValue(target, value);
-        }
-    }
+        => ScapCaseExtensions.SetValue(target, target.GetType().GetProperty(name), value);
 }
