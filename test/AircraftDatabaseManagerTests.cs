@@ -196,6 +196,13 @@ public class AircraftDatabaseManagerTests : ScapBoeingTestBase
             Assert.False(File.Exists(Path.Combine(folder, "B73826A.AER")));
             Assert.True(await manager.BlobExistsAsync(database.Id, "B73826B.AER"));
             Assert.True(File.Exists(Path.Combine(folder, "B73826B.AER")));
+
+            // A copy that fails leaves no file that a later call would take for the blob.
+            DeleteFolder(folder);
+            await Assert.ThrowsAsync<AbpException>(() => manager.PrepareAsync(AcType.BDF, EngineType.Cfm56_7));
+            await manager.SaveBlobAsync(database.Id, "B73826A.AER", Content("B73826A.AER"));
+            await manager.PrepareAsync(AcType.BDF, EngineType.Cfm56_7);
+            Assert.Equal(Content("B73826A.AER"), File.ReadAllBytes(Path.Combine(folder, "B73826A.AER")));
         }
         finally
         {

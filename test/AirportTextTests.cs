@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using IxbeRio.AirportManagement.AirportInformation;
 using IxbeRio.ScapCommon.Scap;
 using Xunit;
@@ -18,9 +19,19 @@ public class AirportTextTests : ScapBoeingTestBase
         var airport = new Airport1("ZBAA", "CAPITAL", "BEI'JING", ObstacleDatumFlag.ThresholdElevation, 35.2,
             new List<RwysData> { runway }, AltitudeUnit.Meter);
 
-        Assert.Equal("AIRPORT1\n\t'ZBAA'\t'CAPITAL'\t'BEI''JING'\t'FMRT'\t115\n"
-                     + "RWYS\n\t'18L'\t0\t3048\t0\t61\t2743\t0.10\t0.20\t-0.10\t1\t3\n\t100.00\t2000.00\t50.00\n",
-            airport.ToString().Replace("\r\n", "\n"));
+        const string text = "AIRPORT1\n\t'ZBAA'\t'CAPITAL'\t'BEI''JING'\t'FMRT'\t115\n"
+                            + "RWYS\n\t'18L'\t0\t3048\t0\t61\t2743\t0.10\t0.20\t-0.10\t1\t3\n\t100.00\t2000.00\t50.00\n";
+        Assert.Equal(text, airport.ToString().Replace("\r\n", "\n"));
+        var culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            Assert.Equal(text, airport.ToString().Replace("\r\n", "\n"));
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
         Assert.StartsWith("AIRPORT1\n\t'ZBAD'\t'DAXING'\t''\t",
             new Airport1("ZBAD", "DAXING", null, ObstacleDatumFlag.ThresholdElevation, 100, new List<RwysData> { runway })
                 .ToString().Replace("\r\n", "\n"));

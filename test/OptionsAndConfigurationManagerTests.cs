@@ -41,6 +41,11 @@ public class OptionsAndConfigurationManagerTests : ScapBoeingTestBase
             manager.DeleteAsync,
             time => manager.GetPoptAsync(TestData.Ac, TestData.Engine, time), x => x.AlignmentAllowanceForToraTodaInMeters,
             3.0, 7.0);
+
+        var popt = await manager.CreateFromAsync(TestData.NewPopt());
+        var withoutAlignmentFlag = TestData.NewPopt(7);
+        withoutAlignmentFlag.UseMfrRecommendedAlignmentDistancesFlag = null;
+        Assert.Null((await manager.UpdateFromAsync(popt.Id, withoutAlignmentFlag)).UseMfrRecommendedAlignmentDistancesFlag);
     }
 
     [Fact]

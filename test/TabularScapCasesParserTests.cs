@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using IxbeRio.ScapCommon.Scap.Parser;
@@ -28,5 +29,27 @@ public class TabularScapCasesParserTests : ScapBoeingTestBase
         Assert.Equal(3000d, scapCase.ArrayMap["RWYD"].ItemMap[3].Value);
         Assert.Equal(88731d, scapCase.ArrayMap["CLIMIT"].ItemMap[1].Value);
         Assert.Null(scapCase.ArrayMap["CLIMIT"].ItemMap[5].Value);
+    }
+
+    [Fact]
+    public void Numbers_are_read_with_a_decimal_point_under_a_decimal_comma_culture()
+    {
+        const string scapIn = "MISCLA 0\nOPTIONS\nPOPT\n1.5/\nCONF\n2/\nRWYD(3) 3000.5\nOUTPUT OPTION VARIABLE\nEND\n";
+        var culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            var scapCase = Assert.Single(Get<IScapCasesParser<ScapBoeingDomainModule>>()
+                .Parse(Encoding.UTF8.GetBytes(scapIn), Encoding.UTF8.GetBytes("CLIMIT(1)\n88731.5\n")));
+            Assert.Equal(new object[] { 1.5, 3000.5, 88731.5 }, new[]
+            {
+                scapCase.ArrayMap["POPT"].ItemMap[1].Value, scapCase.ArrayMap["RWYD"].ItemMap[3].Value,
+                scapCase.ArrayMap["CLIMIT"].ItemMap[1].Value
+            });
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
     }
 }

@@ -63,6 +63,18 @@ public class TakeoffAndLandingManagerTests : ScapBoeingTestBase
         Assert.Equal(overridden ? 1.5 : 1, configuration.AutoLandContaminatedDistanceFactor);
     }
 
+    [Fact]
+    public async Task Landing_options_with_a_selected_forward_limit_need_a_centre_of_gravity()
+    {
+        await Get<IPoptlManager>().CreateFromAsync(TestData.NewPoptl(20));
+        var options = await Get<ILandingManager>().GetProgramOptionsAsync(TestData.Ac, TestData.Engine, null, Flight, null);
+
+        Assert.Throws<ArgumentNullException>(() => options.WithForwardCenterOfGravityPositionLimitFlag(
+            ForwardCenterOfGravityPositionLimitFlag2.SelectedForwardCenterOfGravityPostionLimit));
+        Assert.Equal(22d, options.WithForwardCenterOfGravityPositionLimitFlag(
+            ForwardCenterOfGravityPositionLimitFlag2.SelectedForwardCenterOfGravityPostionLimit, 22).AirplaneCenterOfGravity);
+    }
+
     private Task CreateOverrideAsync(AdvancedScapArrayName arrayName, int index, double value)
         => Get<IAdvancedAircraftScapItemManager>().CreateAsync(Reg, arrayName, index, value, "test", Flight.AddDays(-1), Flight);
 }

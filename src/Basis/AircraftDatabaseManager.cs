@@ -336,16 +336,26 @@ public class AircraftDatabaseManager : DomainService, IAircraftDatabaseManager
 
         // Up to three attempts on IOException, waiting 1 s and then 2 s between them. A third
         // failure propagates out of PrepareAsync, so nothing is cached for this key.
-        await Policy.Handle<IOException>().WaitAndRetryAsync(2, retryCount => TimeSpan.FromSeconds(retryCount)).ExecuteAsync(async () =>
+        try
         {
-            // FileMode.Create truncates any existing file before the blob is read. A failed copy
-            // can therefore leave a partial file, which the next attempt overwrites.
-            await using var fileStream = new FileStream(filePath, FileMode.Create);
+            await Policy.Handle<IOException>().WaitAndRetryAsync(2, retryCount => TimeSpan.FromSeconds(retryCount)).ExecuteAsync(async () =>
+            {
+                // FileMode.Create truncates any existing file before the blob is read. A failed copy
+                // can therefore leave a partial file, which the next attempt overwrites.
+                await using var fileStream = new FileStream(filePath, FileMode.Create);
 
-            var blobStream = await _blobContainer.GetAsync(GetUniqueBlobName(entityId, blobName)).ConfigureAwait(false);
+                await using var blobStream = await _blobContainer.GetAsync(GetUniqueBlobName(entityId, blobName)).ConfigureAwait(false);
 
-            await blobStream.CopyToAsync(fileStream).ConfigureAwait(false);
-        }).ConfigureAwait(false);
+                await blobStream.CopyToAsync(fileStream).ConfigureAwait(false);
+            }).ConfigureAwait(false);
+        }
+        catch
+        {
+            // The empty or partial file of a failed copy is removed, so the next call downloads
+            // again instead of taking it for a valid copy.
+            FileHelper.DeleteIfExists(filePath);
+            throw;
+        }
 
         return filePath;
     }

@@ -44,9 +44,6 @@ public class AdvancedAircraftScapItemManager : DomainService, IAdvancedAircraftS
         DateTime? dueTime = null
     )
     {
-        // Clears the cached list for this registration and array before inserting, so the next
-        // read reloads from the repository.
-        await _cache.RemoveAsync(new(acReg, arrayName));
         // Two windows overlap when each starts no later than the other ends; a null DueTime counts
         // as DateTime.MaxValue. Example: an existing 1 Jan–31 Jan item and a new one starting 31
         // Jan overlap, because both ends are inclusive.
@@ -71,7 +68,11 @@ public class AdvancedAircraftScapItemManager : DomainService, IAdvancedAircraftS
             effectiveTime: effectiveTime,
             dueTime: dueTime
         );
-        return await _advancedAircraftScapItemRepository.InsertAsync(item);
+        var result = await _advancedAircraftScapItemRepository.InsertAsync(item);
+        // Clears the cached list for this registration and array once the insert is stored, so the
+        // next read reloads from the repository and no read in between keeps the old list.
+        await _cache.RemoveAsync(new(acReg, arrayName), considerUow: true);
+        return result;
     }
 
     public async Task<AdvancedAircraftScapItem> UpdateAsync(
@@ -97,14 +98,15 @@ public class AdvancedAircraftScapItemManager : DomainService, IAdvancedAircraftS
             throw new BusinessException("ScapBoeing:010003");
         }
 
-        // Clears the cache only after the overlap check passes, so a rejected update leaves the
-        // cached list in place.
-        await _cache.RemoveAsync(new(advancedAircraftScapItem.AcReg, advancedAircraftScapItem.ArrayName));
         advancedAircraftScapItem.Value = value;
         advancedAircraftScapItem.Remark = remark;
         advancedAircraftScapItem.EffectiveTime = effectiveTime;
         advancedAircraftScapItem.DueTime = dueTime;
-        return await _advancedAircraftScapItemRepository.UpdateAsync(advancedAircraftScapItem);
+        var result = await _advancedAircraftScapItemRepository.UpdateAsync(advancedAircraftScapItem);
+        // Clears the cache only after the overlap check passes and the update is stored, so a
+        // rejected update leaves the cached list in place and no read in between keeps the old one.
+        await _cache.RemoveAsync(new(advancedAircraftScapItem.AcReg, advancedAircraftScapItem.ArrayName), considerUow: true);
+        return result;
     }
 
     /// <summary>

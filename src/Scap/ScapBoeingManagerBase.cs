@@ -144,7 +144,7 @@ public abstract class ScapBoeingManagerBase<TScapIn> : ScapManagerBase<TScapIn, 
     /// <inheritdoc />
     protected override string GetExtraParsingScapName(string scapName)
     {
-        // The TBL file is the extra file parsed after the run.
-        return GetScapTblNameFunc(scapName);
+        // The TBL file is the extra file parsed after the run, upper-cased as it is collected.
+        return GetScapTblNameFunc(scapName).ToUpper();
     }
 }

@@ -140,7 +140,6 @@ public class PoptManager : DomainService, IPoptManager
         Check.NotNull(outputDistanceAdjustmentFlag,nameof(outputDistanceAdjustmentFlag));
         Check.NotNull(lowestLimitOrFixedGrossLevelOffHeightType,nameof(lowestLimitOrFixedGrossLevelOffHeightType));
         Check.NotNull(dividedClimbRunwayLimitedWeightFlag,nameof(dividedClimbRunwayLimitedWeightFlag));
-        Check.NotNull(useMfrRecommendedAlignmentDistancesFlag,nameof(useMfrRecommendedAlignmentDistancesFlag));
         Check.NotNull(accountForContaminantDragDuringRtoOperation,nameof(accountForContaminantDragDuringRtoOperation));
 
         // GetAsync throws when no entity has this id, so an unknown id fails before any comparison

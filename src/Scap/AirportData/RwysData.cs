@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using IxbeRio.AirportManagement.AirportInformation;
@@ -84,7 +85,7 @@ public class RwysData
         sb.AppendLine("RWYS");
         // The output order is TORA, TODA, ASDA, LDA even though the constructor takes ASDA before
         // TODA; slopes use two decimals.
-        sb.AppendFormat("\t'{0}'\t{1}\t{2}\t{3}\t{4}\t{5}\t{6:F}\t{7:F}\t{8:F}\t{9}\t{10}",
+        sb.AppendFormat(CultureInfo.InvariantCulture, "\t'{0}'\t{1}\t{2}\t{3}\t{4}\t{5}\t{6:F}\t{7:F}\t{8:F}\t{9}\t{10}",
             RunwayDesignator,
             (int)DataType,
             Tora,
@@ -103,7 +104,7 @@ public class RwysData
             foreach (var obstacleData in Obstacles)
             {
                 sb.AppendLine();
-                sb.AppendFormat("\t{0:F}\t{1:F}\t{2:F}", obstacleData.Height, obstacleData.Distance, obstacleData.LateralDistance);
+                sb.AppendFormat(CultureInfo.InvariantCulture, "\t{0:F}\t{1:F}\t{2:F}", obstacleData.Height, obstacleData.Distance, obstacleData.LateralDistance);
             }
         }
 

@@ -162,7 +162,7 @@ namespace IxbeRio.ScapBoeing.Scap.Landing
                 case ForwardCenterOfGravityPositionLimitFlag2.ForwardCenterOfGravityPositionLimitNotInUse:
                     break;
                 case ForwardCenterOfGravityPositionLimitFlag2.SelectedForwardCenterOfGravityPostionLimit:
-                    Check.NotNull(forwardCenterOfGravityPositionLimitFlag, nameof(forwardCenterOfGravityPositionLimitFlag));
+                    Check.NotNull(airplaneCenterOfGravity, nameof(airplaneCenterOfGravity));
                     break;
                 default:
                     throw new ArgumentOutOfRangeException();

@@ -26,13 +26,18 @@ public class TabularScapCasesParser : IScapCasesParser<ScapBoeingDomainModule>
         }
         
         // Result lines are trimmed, emptied lines dropped and exact duplicates removed, so a
-        // repeated row yields one case only. The first remaining line must be the header row.
+        // repeated row yields one case only. The first remaining line must be the header row; with
+        // no line left the base case is returned, as it is when there is no table.
         var scapTextLines = Encoding.UTF8.GetString(extraScapTextBytes)
             .Split('\n',
                 StringSplitOptions.RemoveEmptyEntries
                 | StringSplitOptions.TrimEntries)
             .Distinct().ToArray();
-        
+        if (scapTextLines.Length == 0)
+        {
+            return [scapCase];
+        }
+
         var headers = scapTextLines.First().Split([' ', '\t'],
             StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
 
@@ -116,7 +121,7 @@ public class TabularScapCasesParser : IScapCasesParser<ScapBoeingDomainModule>
         // Positions count every value, including skipped 9.E20 / 9E20 ones, so the remaining items
         // keep their original positions.
         var unlsMap = unls.SelectMany(line => line.Split(['\t', '/'], StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries))
-            .Select((item, i) => item is "9.E20" or "9E20" ? null : new ScapItem(i + 1, double.Parse(item)))
+            .Select((item, i) => item is "9.E20" or "9E20" ? null : new ScapItem(i + 1, double.Parse(item, CultureInfo.InvariantCulture)))
             .Where(x => x != null).ToDictionary(x => x!.Position);
         arrayMap[unlsMnemonic] = new ScapArray(unlsMnemonic) { ItemMap = unlsMap };
         
@@ -126,7 +131,7 @@ public class TabularScapCasesParser : IScapCasesParser<ScapBoeingDomainModule>
         var unums = formattedScapInText.Skip(elements.Length + 3 + unls.Length)
             .TakeWhileIncludingLast(line => line[^1] != '/').ToArray(); // Should not have Index Out Of Range...
         var unumMap = unums.SelectMany(line => line.Split(['\t', '/'], StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries))
-            .Select((item, i) => item is "9.E20" or "9E20" ? null : new ScapItem(i + 1, double.Parse(item)))
+            .Select((item, i) => item is "9.E20" or "9E20" ? null : new ScapItem(i + 1, double.Parse(item, CultureInfo.InvariantCulture)))
             .Where(x => x != null).ToDictionary(x => x!.Position);
         arrayMap[unumMnemonic] = new ScapArray(unumMnemonic) { ItemMap = unumMap };
 
@@ -198,7 +203,8 @@ public class TabularScapCasesParser : IScapCasesParser<ScapBoeingDomainModule>
         var valueSpan = span[(firstSpace + 1)..];
         var value = double.Parse(valueSpan,
             NumberStyles.AllowLeadingWhite | NumberStyles.AllowTrailingWhite | NumberStyles.AllowLeadingSign
-            | NumberStyles.AllowDecimalPoint | NumberStyles.AllowThousands | NumberStyles.AllowExponent);
+            | NumberStyles.AllowDecimalPoint | NumberStyles.AllowThousands | NumberStyles.AllowExponent,
+            CultureInfo.InvariantCulture);
         return new ScapParts(nameSpan[..openParenthesis].ToString(), position, value == 9E20 ? null : value);
     }
 }
