@@ -1,7 +1,7 @@
 using System.Collections.Generic;
-using System.Globalization;
 using IxbeRio.AirportManagement.AirportInformation;
 using IxbeRio.ScapCommon.Scap;
+using Volo.Abp.Localization;
 using Xunit;
 
 namespace IxbeRio.ScapBoeing.Scap.AirportData;
@@ -22,15 +22,9 @@ public class AirportTextTests : ScapBoeingTestBase
         const string text = "AIRPORT1\n\t'ZBAA'\t'CAPITAL'\t'BEI''JING'\t'FMRT'\t115\n"
                             + "RWYS\n\t'18L'\t0\t3048\t0\t61\t2743\t0.10\t0.20\t-0.10\t1\t3\n\t100.00\t2000.00\t50.00\n";
         Assert.Equal(text, airport.ToString().Replace("\r\n", "\n"));
-        var culture = CultureInfo.CurrentCulture;
-        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
-        try
+        using (CultureHelper.Use("de-DE"))
         {
             Assert.Equal(text, airport.ToString().Replace("\r\n", "\n"));
-        }
-        finally
-        {
-            CultureInfo.CurrentCulture = culture;
         }
         Assert.StartsWith("AIRPORT1\n\t'ZBAD'\t'DAXING'\t''\t",
             new Airport1("ZBAD", "DAXING", null, ObstacleDatumFlag.ThresholdElevation, 100, new List<RwysData> { runway })

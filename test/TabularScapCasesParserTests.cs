@@ -1,7 +1,7 @@
-using System.Globalization;
 using System.Linq;
 using System.Text;
 using IxbeRio.ScapCommon.Scap.Parser;
+using Volo.Abp.Localization;
 using Xunit;
 
 namespace IxbeRio.ScapBoeing.Scap.Parsers;
@@ -35,9 +35,7 @@ public class TabularScapCasesParserTests : ScapBoeingTestBase
     public void Numbers_are_read_with_a_decimal_point_under_a_decimal_comma_culture()
     {
         const string scapIn = "MISCLA 0\nOPTIONS\nPOPT\n1.5/\nCONF\n2/\nRWYD(3) 3000.5\nOUTPUT OPTION VARIABLE\nEND\n";
-        var culture = CultureInfo.CurrentCulture;
-        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
-        try
+        using (CultureHelper.Use("de-DE"))
         {
             var scapCase = Assert.Single(Get<IScapCasesParser<ScapBoeingDomainModule>>()
                 .Parse(Encoding.UTF8.GetBytes(scapIn), Encoding.UTF8.GetBytes("CLIMIT(1)\n88731.5\n")));
@@ -46,10 +44,6 @@ public class TabularScapCasesParserTests : ScapBoeingTestBase
                 scapCase.ArrayMap["POPT"].ItemMap[1].Value, scapCase.ArrayMap["RWYD"].ItemMap[3].Value,
                 scapCase.ArrayMap["CLIMIT"].ItemMap[1].Value
             });
-        }
-        finally
-        {
-            CultureInfo.CurrentCulture = culture;
         }
     }
 }
