@@ -4,9 +4,9 @@ using IxbeRio.ScapBoeing.Scap.Caching;
 
 namespace IxbeRio.ScapBoeing.AutoMappers;
 
-public class ScapAutoMaperProfile : Profile
+public class ScapAutoMapperProfile : Profile
 {
-    public ScapAutoMaperProfile()
+    public ScapAutoMapperProfile()
     {
         // MemberList.None turns off AutoMapper's unmapped-member validation for this map. Only
         // members that match by name are copied.
