@@ -11,13 +11,13 @@ namespace IxbeRio.ScapBoeing.Basis;
 public interface IScapExecutableManager : IDomainService, ITransientDependency
 {
     /// <summary>
-    /// The order is stasVersion, statExeFile, landVersion, landExeFile, remark, so each version
+    /// The order is stasVersion, stasExeFile, landVersion, landExeFile, remark, so each version
     /// comes just before its file.
     /// </summary>
     Task<ScapExecutable> CreateAsync(
         bool isEnabled,
         string stasVersion,
-        string statExeFile, string landVersion,
+        string stasExeFile, string landVersion,
         string landExeFile,
         string remark);
 
@@ -28,7 +28,7 @@ public interface IScapExecutableManager : IDomainService, ITransientDependency
     Task<ScapExecutable> UpdateAsync(
         System.Guid id,
         bool isEnabled,
-        string statExeFile,
+        string stasExeFile,
         string landExeFile,
         string remark,
         string stasVersion = null,

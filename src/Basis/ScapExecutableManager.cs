@@ -32,13 +32,13 @@ public class ScapExecutableManager :
         LazyServiceProvider.LazyGetRequiredService<IBlobFilePathCalculator>();
 
     public async Task<ScapExecutable> CreateAsync(
-        bool isEnabled, string stasVersion, string statExeFile,
+        bool isEnabled, string stasVersion, string stasExeFile,
         string landVersion, string landExeFile, string remark)
     {
         // The constructor applies the length checks before anything reaches the repository.
         var scapExecutable = new ScapExecutable(
             GuidGenerator.Create(), isEnabled,
-            stasVersion, statExeFile,
+            stasVersion, stasExeFile,
             landVersion, landExeFile, remark
         );
 
@@ -57,13 +57,13 @@ public class ScapExecutableManager :
     /// file names and remark are always overwritten.
     /// </summary>
     public async Task<ScapExecutable> UpdateAsync(
-        Guid id, bool isEnabled, string statExeFile, string landExeFile, string remark,
+        Guid id, bool isEnabled, string stasExeFile, string landExeFile, string remark,
         string stasVersion = null, string landVersion = null)
     {
         var scapExecutable = await ScapExecutableRepository.GetAsync(id).ConfigureAwait(false);
 
         scapExecutable.IsEnabled = isEnabled;
-        scapExecutable.StasExeFile = statExeFile;
+        scapExecutable.StasExeFile = stasExeFile;
         scapExecutable.LandExeFile = landExeFile;
         scapExecutable.Remark = remark;
         if (!string.IsNullOrWhiteSpace(stasVersion))

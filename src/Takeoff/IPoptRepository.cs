@@ -19,12 +19,8 @@ public interface IPoptRepository : IRepository<Popt, Guid>
         CancellationToken cancellationToken = default
     );
 
-    /// <summary>
-    /// The first filter is named identifier here but filterText in GetListAsync. Callers using
-    /// named arguments must use the matching name for each method.
-    /// </summary>
     Task<long> GetCountAsync(
-        string? identifier = null,
+        string? filterText = null,
         AcType? acType = null,
         EngineType? engineType = null,
         CancellationToken cancellationToken = default

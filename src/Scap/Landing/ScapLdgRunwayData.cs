@@ -62,7 +62,7 @@ public class ScapLdgRunwayData : IHasScapItems, IHasArrayName, IHasScapElements
     public double LdaIncrementValue { get; protected set; }
 
     [ScapItem(7, Description = "HORIZONTAL DISTANCE FROM THRESHOLD CROSSING TO TOUCHDOWN FLAG")]
-    public HorizontalDistanceFromThresholdCrossingToTouchdownFlag HorizontalDistanceFromThresholdCrossingCrossingToTouchdownFlag { get; protected set; }
+    public HorizontalDistanceFromThresholdCrossingToTouchdownFlag HorizontalDistanceFromThresholdCrossingToTouchdownFlag { get; protected set; }
 
     [ScapItem(8, Description = "HORIZONTAL DISTANCE FROM THRESHOLD CROSSING TO TOUCHDOWN VALUE")]
     public double? HorizontalDistanceFromThresholdCrossingToTouchdownValue { get; protected set; }
@@ -99,7 +99,7 @@ public class ScapLdgRunwayData : IHasScapItems, IHasArrayName, IHasScapElements
         Unit = AsyncLocalScapUnitAccessor.Instance.Unit;
     }
 
-    public ScapLdgRunwayData(string runwayIdentification, double elevation, double lda, double ldaSlope, RunwaySurface surface, double ldaMultiplicationFactor = 1, double ldaIncrementValue = 0, HorizontalDistanceFromThresholdCrossingToTouchdownFlag horizontalDistanceFromThresholdCrossingToTouchdownFlag = 0,
+    public ScapLdgRunwayData(string runwayIdentification, double elevation, double lda, double ldaSlope, RunwaySurface surface, double ldaMultiplicationFactor = 1, double ldaIncrementValue = 0, HorizontalDistanceFromThresholdCrossingToTouchdownFlag horizontalDistanceFromThresholdCrossingToTouchdownFlag = HorizontalDistanceFromThresholdCrossingToTouchdownFlag.Level0,
         double? horizontalDistanceFromThresholdCrossingToTouchdownValue = null, double? operationalLandingDistanceFactor = null, double? operationalLandingDistanceIncrement = null, OperationalLandingDistanceFactorIncrementOption? operationalLandingDistanceFactorIncrementOption = null,
         AltitudeUnit altitudeUnit = AltitudeUnit.Foot, DistanceUnit distanceUnit = DistanceUnit.Meter)
         : this()
@@ -120,7 +120,7 @@ public class ScapLdgRunwayData : IHasScapItems, IHasArrayName, IHasScapElements
         LdaMultiplicationFactor = ldaMultiplicationFactor;
         LdaIncrementValue = ldaIncrementValue.ConvertFromTo(distanceUnit, Unit.Distance);
         
-        HorizontalDistanceFromThresholdCrossingCrossingToTouchdownFlag = horizontalDistanceFromThresholdCrossingToTouchdownFlag;
+        HorizontalDistanceFromThresholdCrossingToTouchdownFlag = horizontalDistanceFromThresholdCrossingToTouchdownFlag;
         // Null stays null; only a supplied value is converted into the target distance unit.
         HorizontalDistanceFromThresholdCrossingToTouchdownValue = horizontalDistanceFromThresholdCrossingToTouchdownValue?.ConvertFromTo(distanceUnit, Unit.Distance);
         OperationalLandingDistanceFactor = operationalLandingDistanceFactor;
