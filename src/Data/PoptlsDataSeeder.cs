@@ -87,7 +87,7 @@ internal class PoptlsDataSeeder : ITransientDependency
                     null,
                     // LandingDistanceCalculationMode: LandingCalculation
                     LandingDistanceCalculationMode.LandingCalculation,
-                    // LandingDistanceSafetyMarginPercentage: 0
+                    // BrakeTemperatureIndicationPriorToLanding: 0
                     0
                 ), autoSave: true);
 
@@ -124,7 +124,7 @@ internal class PoptlsDataSeeder : ITransientDependency
                     null,
                     // LandingDistanceCalculationMode: LandingCalculation
                     LandingDistanceCalculationMode.LandingCalculation,
-                    // LandingDistanceSafetyMarginPercentage: 0
+                    // BrakeTemperatureIndicationPriorToLanding: 0
                     0
                 ), autoSave: true);
 
@@ -161,7 +161,7 @@ internal class PoptlsDataSeeder : ITransientDependency
                     null,
                     // LandingDistanceCalculationMode: LandingCalculation
                     LandingDistanceCalculationMode.LandingCalculation,
-                    // LandingDistanceSafetyMarginPercentage: 0
+                    // BrakeTemperatureIndicationPriorToLanding: 0
                     0
                 ), autoSave: true);
 
@@ -199,7 +199,7 @@ internal class PoptlsDataSeeder : ITransientDependency
                     null,
                     // LandingDistanceCalculationMode: LandingCalculation
                     LandingDistanceCalculationMode.LandingCalculation,
-                    // LandingDistanceSafetyMarginPercentage: 0
+                    // BrakeTemperatureIndicationPriorToLanding: 0
                     0
                 ), autoSave: true);
         }

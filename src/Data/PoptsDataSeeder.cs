@@ -50,11 +50,10 @@ internal class PoptsDataSeeder : ITransientDependency
                 return;
             }
 
-            // The arguments are positional and must match the Popt constructor order. The value
-            // passed after FixedGrossLevelOffHeightFlag is a SelectedMaxComputationalWeightFlag,
-            // although its comment labels it JClimbMaxDecelerationCollectionFlag. The bare 0 after
-            // the fourth null following AdjustedIsaRunwayTemperature has no label, and it keeps
-            // the same position in all four rows. This row leaves both derated-thrust slots null.
+            // The arguments are positional and must match the Popt constructor order. The bare 0
+            // after the fourth null following LowestLimitGrossLevelOffHeightInFeet is
+            // DeratedTakeoffThrustLevelOfB28, and it keeps the same position in all four rows.
+            // This row leaves both derated-thrust slots null.
             // Each insert is saved at once, so a failure here leaves earlier rows in place.
             await _poptRepository.InsertAsync(
                 new Popt(
@@ -69,17 +68,17 @@ internal class PoptsDataSeeder : ITransientDependency
                     V1VrChoice.Vrm,
                     // ImprovedClimbChoice: Dig6
                     ImprovedClimbChoice.Dig6,
-                    // ImprovedClimbDistance: 0
+                    // ImprovedClimbValue: 0
                     0,
                     // TakeoffFlightPath: Js1_Normal
                     TakeoffFlightPath.Js1_Normal,
-                    // VerticalFlightPathJs1Angle: 0
+                    // AlignmentAllowanceForToraTodaInMeters: 0
                     0,
-                    // LateralFlightPathJs1Angle: 0
+                    // AlignmentAllowanceForAsdaInMeters: 0
                     0,
                     // FixedGrossLevelOffHeightFlag: dg3_5
                     FixedGrossLevelOffHeightFlag.dg3_5,
-                    // JClimbMaxDecelerationCollectionFlag: Off
+                    // SelectedMaxComputationalWeightFlag: Off
                     SelectedMaxComputationalWeightFlag.Off,
                     // TakeoffThrustTimeLimit: Max
                     TakeoffThrustTimeLimit.Max,
@@ -96,7 +95,7 @@ internal class PoptsDataSeeder : ITransientDependency
                     null,
                     null,
                     null,
-                    // AdjustedIsaRunwayTemperature: 400
+                    // LowestLimitGrossLevelOffHeightInFeet: 400
                     400,
                     null,
                     null,
@@ -121,7 +120,7 @@ internal class PoptsDataSeeder : ITransientDependency
 
             // This row differs from the first in AcType and EngineType, and in setting
             // DeratedTakeoffThrustLevelOfB24 to Suppressed in the second slot after
-            // AdjustedIsaRunwayTemperature.
+            // LowestLimitGrossLevelOffHeightInFeet.
             await _poptRepository.InsertAsync(
                 new Popt(
                     _guidGenerator.Create(),
@@ -135,17 +134,17 @@ internal class PoptsDataSeeder : ITransientDependency
                     V1VrChoice.Vrm,
                     // ImprovedClimbChoice: Dig6
                     ImprovedClimbChoice.Dig6,
-                    // ImprovedClimbDistance: 0
+                    // ImprovedClimbValue: 0
                     0,
                     // TakeoffFlightPath: Js1_Normal
                     TakeoffFlightPath.Js1_Normal,
-                    // VerticalFlightPathJs1Angle: 0
+                    // AlignmentAllowanceForToraTodaInMeters: 0
                     0,
-                    // LateralFlightPathJs1Angle: 0
+                    // AlignmentAllowanceForAsdaInMeters: 0
                     0,
                     // FixedGrossLevelOffHeightFlag: dg3_5
                     FixedGrossLevelOffHeightFlag.dg3_5,
-                    // JClimbMaxDecelerationCollectionFlag: Off
+                    // SelectedMaxComputationalWeightFlag: Off
                     SelectedMaxComputationalWeightFlag.Off,
                     // TakeoffThrustTimeLimit: Max
                     TakeoffThrustTimeLimit.Max,
@@ -162,7 +161,7 @@ internal class PoptsDataSeeder : ITransientDependency
                     null,
                     null,
                     null,
-                    // AdjustedIsaRunwayTemperature: 400
+                    // LowestLimitGrossLevelOffHeightInFeet: 400
                     400,
                     null,
                     // DeratedTakeoffThrustLevelOfB24: Suppressed
@@ -202,17 +201,17 @@ internal class PoptsDataSeeder : ITransientDependency
                     V1VrChoice.Vrm,
                     // ImprovedClimbChoice: Dig6
                     ImprovedClimbChoice.Dig6,
-                    // ImprovedClimbDistance: 0
+                    // ImprovedClimbValue: 0
                     0,
                     // TakeoffFlightPath: Js1_Normal
                     TakeoffFlightPath.Js1_Normal,
-                    // VerticalFlightPathJs1Angle: 0
+                    // AlignmentAllowanceForToraTodaInMeters: 0
                     0,
-                    // LateralFlightPathJs1Angle: 0
+                    // AlignmentAllowanceForAsdaInMeters: 0
                     0,
                     // FixedGrossLevelOffHeightFlag: dg3_5
                     FixedGrossLevelOffHeightFlag.dg3_5,
-                    // JClimbMaxDecelerationCollectionFlag: Off
+                    // SelectedMaxComputationalWeightFlag: Off
                     SelectedMaxComputationalWeightFlag.Off,
                     // TakeoffThrustTimeLimit: Max
                     TakeoffThrustTimeLimit.Max,
@@ -229,7 +228,7 @@ internal class PoptsDataSeeder : ITransientDependency
                     null,
                     null,
                     null,
-                    // AdjustedIsaRunwayTemperature: 400
+                    // LowestLimitGrossLevelOffHeightInFeet: 400
                     400,
                     null,
                     null,
@@ -268,17 +267,17 @@ internal class PoptsDataSeeder : ITransientDependency
                     V1VrChoice.Vrm,
                     // ImprovedClimbChoice: Dig6
                     ImprovedClimbChoice.Dig6,
-                    // ImprovedClimbDistance: 0
+                    // ImprovedClimbValue: 0
                     0,
                     // TakeoffFlightPath: Js1_Normal
                     TakeoffFlightPath.Js1_Normal,
-                    // VerticalFlightPathJs1Angle: 0
+                    // AlignmentAllowanceForToraTodaInMeters: 0
                     0,
-                    // LateralFlightPathJs1Angle: 0
+                    // AlignmentAllowanceForAsdaInMeters: 0
                     0,
                     // FixedGrossLevelOffHeightFlag: dg3_5
                     FixedGrossLevelOffHeightFlag.dg3_5,
-                    // JClimbMaxDecelerationCollectionFlag: Off
+                    // SelectedMaxComputationalWeightFlag: Off
                     SelectedMaxComputationalWeightFlag.Off,
                     // TakeoffThrustTimeLimit: Max
                     TakeoffThrustTimeLimit.Max,
@@ -295,7 +294,7 @@ internal class PoptsDataSeeder : ITransientDependency
                     null,
                     null,
                     null,
-                    // AdjustedIsaRunwayTemperature: 400
+                    // LowestLimitGrossLevelOffHeightInFeet: 400
                     400,
                     null,
                     null,
