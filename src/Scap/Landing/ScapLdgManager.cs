@@ -9,6 +9,7 @@ using IxbeRio.ScapBoeing.Basis.Caching;
 using IxbeRio.ScapBoeing.Landing;
 using IxbeRio.ScapBoeing.Scap;
 using IxbeRio.ScapBoeing.Scap.Data;
+using IxbeRio.ScapBoeing.Settings;
 using IxbeRio.ScapCommon.Scap;
 using IxbeRio.ZmvbMissia.Extensions;
 using Volo.Abp;
@@ -49,26 +50,26 @@ public class ScapLdgManager : ScapBoeingManagerBase<ScapLdg>, IScapLdgManager
             input.EngineType, input.AcReg, input.ArrivalTime,
             retrieveTime).ConfigureAwait(false);
 
-        var m = await AircraftDatabaseManager.PrepareAsync(input.AcType,
+        var aircraftDatabaseCacheItem = await AircraftDatabaseManager.PrepareAsync(input.AcType,
             input.EngineType).ConfigureAwait(false);
 
-        var commonLinpa = ObjectMapper.Map<AircraftDatabaseCacheItem, ScapLdgCommonLinpa>(m)
+        var commonLinpa = ObjectMapper.Map<AircraftDatabaseCacheItem, ScapLdgCommonLinpa>(aircraftDatabaseCacheItem)
             .WithAirportIdentification(input.AirportIcaoIdentifier, input.AirportId);
 
         // Null when the setting is absent, which is passed on as no limit.
-        var maxHeadWindComponentInKt = (await SettingProvider.GetOrNullAsync("ScapBoeing.MaxHeadWindComponentInKt").ConfigureAwait(false))
+        var maxHeadWindComponentInKt = (await SettingProvider.GetOrNullAsync(ScapBoeingSettings.MaxHeadWindComponentValueInKt).ConfigureAwait(false))
             ?.To<double>();
-        var maxTailWindComponentInKt = (await SettingProvider.GetOrNullAsync("ScapBoeing.MaxTailWindComponentInKt").ConfigureAwait(false))
+        var maxTailWindComponentInKt = (await SettingProvider.GetOrNullAsync(ScapBoeingSettings.MaxTailWindComponentValueInKt).ConfigureAwait(false))
             ?.To<double>();
-        var maxCrossWindComponentInKt = (await SettingProvider.GetOrNullAsync("ScapBoeing.MaxCrossWindComponentInKt").ConfigureAwait(false))
+        var maxCrossWindComponentInKt = (await SettingProvider.GetOrNullAsync(ScapBoeingSettings.MaxCrossWindComponentInKt).ConfigureAwait(false))
             ?.To<double>();
-        var useConservativeWind = await SettingProvider.GetAsync("ScapBoeing.UseConservativeWind", false).ConfigureAwait(false);
+        var useConservativeWind = await SettingProvider.GetAsync(ScapBoeingSettings.UseConservativeWind, false).ConfigureAwait(false);
         return items.Select(qfu =>
         {
             // Deep copies keep each runway's ScapLdg from sharing and mutating the same option and
             // configuration objects.
-            var popt = poptl.DeepCopy();
-            var conf = confl.DeepCopy();
+            var poptlCopy = poptl.DeepCopy();
+            var conflCopy = confl.DeepCopy();
             // Falls back to the bearing derived from the runway identifier when no magnetic
             // bearing is stored.
             var windDirectionMagneticBearing = qfu.MagneticBearing ?? qfu.RunwayIdentifier.ToMagneticBearing();
@@ -76,7 +77,7 @@ public class ScapLdgManager : ScapBoeingManagerBase<ScapLdg>, IScapLdgManager
                 .GetWindComponent(input.WindDirection, input.WindSpeedInKt, 3);
             var crossWindComponent = windDirectionMagneticBearing
                 .GetCrossWindComponent(input.WindDirection, input.WindSpeedInKt, 3);
-            if (useConservativeWind == true)
+            if (useConservativeWind)
             {
                 // Floor rounds toward less headwind or more tailwind, e.g. 7.6 becomes 7 and -2.3
                 // becomes -3.
@@ -93,7 +94,7 @@ public class ScapLdgManager : ScapBoeingManagerBase<ScapLdg>, IScapLdgManager
                     maxCrossWindComponentInKt
                 ).SetQnh(input.QnhInHPa, PressureUnit.HectoPascal);
             var rwyData = ObjectMapper.Map<BoeingQfuItem, ScapLdgRunwayData>(qfu);
-            return new ScapLdg(commonLinpa, popt, conf, meteorologicalConditions, rwyData);
+            return new ScapLdg(commonLinpa, poptlCopy, conflCopy, meteorologicalConditions, rwyData);
         }).ToArray();
     }
 
@@ -106,10 +107,10 @@ public class ScapLdgManager : ScapBoeingManagerBase<ScapLdg>, IScapLdgManager
     }
     protected override async Task<string> PrepareExecutableFileAsync(AcType acType, EngineType engineType)
     {
-        var m = await AircraftDatabaseManager.PrepareAsync(acType,
+        var aircraftDatabaseCacheItem = await AircraftDatabaseManager.PrepareAsync(acType,
             engineType).ConfigureAwait(false);
         // The stored executable path is held encrypted and must be decrypted before use.
-        return StringEncryptionService.Decrypt(m.LandExeFile);
+        return StringEncryptionService.Decrypt(aircraftDatabaseCacheItem.LandExeFile);
     }
     protected override Task<string> PrepareWorkingDirectoryAsync(AcType acType, EngineType engineType)
     {

@@ -1,5 +1,6 @@
 using IxbeRio.ScapBoeing.Basis.Caching;
 using IxbeRio.ScapBoeing.Scap.Data;
+using IxbeRio.ScapBoeing.Settings;
 using IxbeRio.ScapBoeing.Takeoff;
 
 using ZmvbExtensions = IxbeRio.ZmvbMissia.Extensions;
@@ -42,25 +43,25 @@ public class ScapToManager : ScapBoeingManagerBase<ScapTo>, IScapToManager
             conf.WithZeroFuelWeight(input.ZeroFuelWeightInKilograms.Value);
         }
 
-        var m = await AircraftDatabaseManager.PrepareAsync(input.AcType, input.EngineType).ConfigureAwait(false);
-        var commonTinpa = ObjectMapper.Map<AircraftDatabaseCacheItem, ScapToCommonTinpa>(m)
+        var aircraftDatabaseCacheItem = await AircraftDatabaseManager.PrepareAsync(input.AcType, input.EngineType).ConfigureAwait(false);
+        var commonTinpa = ObjectMapper.Map<AircraftDatabaseCacheItem, ScapToCommonTinpa>(aircraftDatabaseCacheItem)
             .WithAirportIdentification(input.AirportIcaoIdentifier, input.AirportId);
 
         // A missing setting gives null rather than zero, which passes "no limit set" on to the
         // meteorological conditions.
-        var maxHeadWindComponentInKt = (await SettingProvider.GetOrNullAsync("ScapBoeing.MaxHeadWindComponentInKt").ConfigureAwait(false))?.To<double>();
-        var maxTailWindComponentInKt = (await SettingProvider.GetOrNullAsync("ScapBoeing.MaxTailWindComponentInKt").ConfigureAwait(false))?.To<double>();
-        var maxCrossWindComponentInKt = (await SettingProvider.GetOrNullAsync("ScapBoeing.MaxCrossWindComponentInKt").ConfigureAwait(false))?.To<double>();
+        var maxHeadWindComponentInKt = (await SettingProvider.GetOrNullAsync(ScapBoeingSettings.MaxHeadWindComponentValueInKt).ConfigureAwait(false))?.To<double>();
+        var maxTailWindComponentInKt = (await SettingProvider.GetOrNullAsync(ScapBoeingSettings.MaxTailWindComponentValueInKt).ConfigureAwait(false))?.To<double>();
+        var maxCrossWindComponentInKt = (await SettingProvider.GetOrNullAsync(ScapBoeingSettings.MaxCrossWindComponentInKt).ConfigureAwait(false))?.To<double>();
         // Defaults to false, so wind components are used as computed unless the setting is
         // enabled.
-        var useConservativeWind = await SettingProvider.GetAsync("ScapBoeing.UseConservativeWind", false).ConfigureAwait(false);
+        var useConservativeWind = await SettingProvider.GetAsync(ScapBoeingSettings.UseConservativeWind, false).ConfigureAwait(false);
 
         return items.Select(item =>
         {
             // Each runway gets its own deep copies of the shared options and configuration, so
             // changes made in one ScapTo cannot affect another.
-            var popt0 = ZmvbExtensions.ObjectExtensions.DeepCopy(popt);
-            var conf0 = ZmvbExtensions.ObjectExtensions.DeepCopy(conf);
+            var poptCopy = ZmvbExtensions.ObjectExtensions.DeepCopy(popt);
+            var confCopy = ZmvbExtensions.ObjectExtensions.DeepCopy(conf);
 
             // The stored magnetic bearing is used first; otherwise it is derived from the runway
             // identifier.
@@ -97,7 +98,7 @@ public class ScapToManager : ScapBoeingManagerBase<ScapTo>, IScapToManager
 
             // Every ScapTo shares the same commonTinpa instance, while the options and
             // configuration are per-runway copies.
-            return new ScapTo(commonTinpa, popt0, conf0, condition, rwy, item.ObstacleData.ToScapToObstacleData());
+            return new ScapTo(commonTinpa, poptCopy, confCopy, condition, rwy, item.ObstacleData.ToScapToObstacleData());
         }).ToArray();
     }
 
@@ -111,8 +112,8 @@ public class ScapToManager : ScapBoeingManagerBase<ScapTo>, IScapToManager
     /// <inheritdoc />
     protected override async Task<string> PrepareExecutableFileAsync(AcType acType, EngineType engineType)
     {
-        var m = await AircraftDatabaseManager.PrepareAsync(acType, engineType).ConfigureAwait(false);
-        return StringEncryptionService.Decrypt(m.StasExeFile);
+        var aircraftDatabaseCacheItem = await AircraftDatabaseManager.PrepareAsync(acType, engineType).ConfigureAwait(false);
+        return StringEncryptionService.Decrypt(aircraftDatabaseCacheItem.StasExeFile);
     }
 
     /// <inheritdoc />
