@@ -63,9 +63,7 @@ public class AircraftDatabaseManager : DomainService, IAircraftDatabaseManager
 
         // The record is stored only. Its files are uploaded separately through SaveBlobAsync under
         // the same Id.
-        var result = await _aircraftDatabaseRepository.InsertAsync(aircraftDatabase).ConfigureAwait(false);
-
-        return result;
+        return await _aircraftDatabaseRepository.InsertAsync(aircraftDatabase).ConfigureAwait(false);
     }
 
     public async Task<AircraftDatabase> UpdateAsync(Guid id, bool isEnabled, BrakesType brakesType, CertificationBasis certificationBasis, string revisionNumber,
@@ -104,9 +102,7 @@ public class AircraftDatabaseManager : DomainService, IAircraftDatabaseManager
 
         aircraftDatabase.Table2Database2 = table2Database2;
 
-        var result = await _aircraftDatabaseRepository.UpdateAsync(aircraftDatabase).ConfigureAwait(false);
-
-        return result;
+        return await _aircraftDatabaseRepository.UpdateAsync(aircraftDatabase).ConfigureAwait(false);
     }
 
     public Task<AircraftDatabase> FindAsync(AcType acType, EngineType engineType)
@@ -121,10 +117,10 @@ public class AircraftDatabaseManager : DomainService, IAircraftDatabaseManager
         var aircraftDatabaseCacheItem = await _fullPathAircraftDatabaseCache.GetOrAddAsync(new FullPathAircraftDatabaseCacheKey(acType, engineType), async () =>
         {
             // Check. 
-            var scapExecutables = await _scapExecutableRepository.FindAsync(x => x.IsEnabled).ConfigureAwait(false);
+            var scapExecutable = await _scapExecutableRepository.FindAsync(x => x.IsEnabled).ConfigureAwait(false);
 
             // Only an enabled executables record is used. None enabled is a business error.
-            if (scapExecutables is null) throw new BusinessException("ScapBoeing:010005");
+            if (scapExecutable is null) throw new BusinessException("ScapBoeing:010005");
 
             // Only an enabled record for this aircraft and engine type qualifies.
             var aircraftDatabase = await FindAsync(acType, engineType).ConfigureAwait(false);
@@ -134,9 +130,9 @@ public class AircraftDatabaseManager : DomainService, IAircraftDatabaseManager
 
             // Save files. 
 
-            var stasExeFilePath = await GetOrSaveDataFile(aircraftDatabase.Id, scapExecutables.Id, scapExecutables.StasExeFile, scapExecutables.LastModificationTime ?? scapExecutables.CreationTime).ConfigureAwait(false);
+            var stasExeFilePath = await GetOrSaveDataFile(aircraftDatabase.Id, scapExecutable.Id, scapExecutable.StasExeFile, scapExecutable.LastModificationTime ?? scapExecutable.CreationTime).ConfigureAwait(false);
 
-            var landExeFilePath = await GetOrSaveDataFile(aircraftDatabase.Id, scapExecutables.Id, scapExecutables.LandExeFile, scapExecutables.LastModificationTime ?? scapExecutables.CreationTime).ConfigureAwait(false);
+            var landExeFilePath = await GetOrSaveDataFile(aircraftDatabase.Id, scapExecutable.Id, scapExecutable.LandExeFile, scapExecutable.LastModificationTime ?? scapExecutable.CreationTime).ConfigureAwait(false);
 
             // The path of list database 1 becomes the check file, and its name supplies the
             // identification code.
@@ -162,7 +158,7 @@ public class AircraftDatabaseManager : DomainService, IAircraftDatabaseManager
 
             // Paths are stored encrypted in the distributed cache and must be decrypted with the
             // same service before use.
-            var cache = new AircraftDatabaseCacheItem()
+            return new AircraftDatabaseCacheItem()
                         {
                             AcType = aircraftDatabase.AcType,
                             EngineType = aircraftDatabase.EngineType,
@@ -175,8 +171,6 @@ public class AircraftDatabaseManager : DomainService, IAircraftDatabaseManager
                             LandExeFile = _stringEncryptionService.Encrypt(landExeFilePath),
                             CheckFilePath = _stringEncryptionService.Encrypt(listDatabase1)
                         };
-
-            return cache;
         }).ConfigureAwait(false);
 
         // A cached entry can outlive the local files it points to. If the check file is gone, the

@@ -73,7 +73,7 @@ public class ConflSnapshot : Entity<Guid>, IMultiTenant, IEntitySnapshot, IHasAn
     public virtual FlapCutoutRestorationDoors? FlapCutoutRestorationDoors {get; set;}
 
 
-    #region  not inGdAll
+    #region snapshot period
 
     /// <summary>
     /// Start of the period this snapshot describes.
@@ -87,7 +87,7 @@ public class ConflSnapshot : Entity<Guid>, IMultiTenant, IEntitySnapshot, IHasAn
 
     public virtual Guid? ModifierId { get; set; }
 
-    #endregion not inGdAll
+    #endregion snapshot period
 
     #endregion base type
 

@@ -47,12 +47,12 @@ public class AdvancedAircraftScapItemManager : DomainService, IAdvancedAircraftS
         // Two windows overlap when each starts no later than the other ends; a null DueTime counts
         // as DateTime.MaxValue. Example: an existing 1 Jan–31 Jan item and a new one starting 31
         // Jan overlap, because both ends are inclusive.
-        var x = (await _advancedAircraftScapItemRepository.GetQueryableAsync())
+        var overlappingItems = (await _advancedAircraftScapItemRepository.GetQueryableAsync())
             .Where(x => x.AcReg == acReg && x.ArrayName == arrayName && x.Index == index)
             .Where(x => effectiveTime <= (x.DueTime ?? DateTime.MaxValue) &&
                         x.EffectiveTime <= (dueTime ?? DateTime.MaxValue))
             ;
-        if (await AsyncExecuter.LongCountAsync(x) > 0)
+        if (await AsyncExecuter.LongCountAsync(overlappingItems) > 0)
         {
             // Raised when any overlapping item exists for the same registration, array and index.
             throw new BusinessException("ScapBoeing:010003");
@@ -86,14 +86,13 @@ public class AdvancedAircraftScapItemManager : DomainService, IAdvancedAircraftS
         // Only value, remark and the window can change; registration, array and index stay fixed,
         // so the overlap check uses the stored ones.
         var advancedAircraftScapItem = await _advancedAircraftScapItemRepository.GetAsync(id);
-        var item = advancedAircraftScapItem;
-        var x = (await _advancedAircraftScapItemRepository.GetQueryableAsync())
-            .Where(x => x.AcReg == item.AcReg && x.ArrayName == item.ArrayName && x.Index == item.Index)
+        var overlappingItems = (await _advancedAircraftScapItemRepository.GetQueryableAsync())
+            .Where(x => x.AcReg == advancedAircraftScapItem.AcReg && x.ArrayName == advancedAircraftScapItem.ArrayName && x.Index == advancedAircraftScapItem.Index)
             .Where(x => x.Id != id)
             .Where(x => effectiveTime <= (x.DueTime ?? DateTime.MaxValue) &&
                         x.EffectiveTime <= (dueTime ?? DateTime.MaxValue))
             ;
-        if (await AsyncExecuter.LongCountAsync(x) > 0)
+        if (await AsyncExecuter.LongCountAsync(overlappingItems) > 0)
         {
             throw new BusinessException("ScapBoeing:010003");
         }

@@ -40,15 +40,15 @@ namespace IxbeRio.ScapBoeing.Scap
                 {
                     // Null when XMET has no item at position 1; the null is still added twice
                     // rather than skipping the variable.
-                    var itemValues = xmet.Items.FirstOrDefault(si => si.Position == 1)?.Value;
+                    var itemValue = xmet.Items.FirstOrDefault(si => si.Position == 1)?.Value;
                     // The same value is listed twice, so a parametric run over this variable has
                     // two entries that start out equal.
                     result.Add(new(xmet.Name, 1)
                     {
                         Values = new()
                         {
-                            itemValues,
-                            itemValues
+                            itemValue,
+                            itemValue
                         }
                     });
                 }
@@ -57,13 +57,13 @@ namespace IxbeRio.ScapBoeing.Scap
                 var xmetl = Cases[0].Arrays.FirstOrDefault(sa => sa.Name == "XMETL");
                 if (xmetl != null)
                 {
-                    var itemValues = xmetl.Items.FirstOrDefault(si => si.Position == 1)?.Value;
+                    var itemValue = xmetl.Items.FirstOrDefault(si => si.Position == 1)?.Value;
                     result.Add(new(xmetl.Name, 1)
                                {
                                    Values = new()
                                    {
-                                       itemValues,
-                                       itemValues
+                                       itemValue,
+                                       itemValue
                                    }
                                });
                 }

@@ -86,11 +86,11 @@ public class Airport1
         sb.AppendLine("AIRPORT1");
         // Quotes inside name and city are doubled so the quoted text fields stay intact.
         sb.AppendFormat("\t'{0}'\t'{1}'\t'{2}'\t", IcaoIdentifier,  Name.Replace("'", "''"), City?.Replace("'", "''"));
-        var unit1 = Unit.Altitude == AltitudeUnit.Meter ? 'M' : 'F';
-        var unit2 = Unit.Distance == DistanceUnit.Meter ? 'M' : 'F';
+        var altitudeUnitLetter = Unit.Altitude == AltitudeUnit.Meter ? 'M' : 'F';
+        var distanceUnitLetter = Unit.Distance == DistanceUnit.Meter ? 'M' : 'F';
         // Four-character flag field made of the altitude unit letter, the distance unit letter,
         // then the height and distance references.
-        sb.AppendFormat("'{0}{1}{2}{3}'\t", unit1, unit2, HeightReference.DisplayNameOrStringValue(), DistanceReference.DisplayNameOrStringValue());
+        sb.AppendFormat("'{0}{1}{2}{3}'\t", altitudeUnitLetter, distanceUnitLetter, HeightReference.DisplayNameOrStringValue(), DistanceReference.DisplayNameOrStringValue());
         // The elevation ends the header line; each runway follows on its own line.
         sb.AppendLine(Elevation.ToString());
         foreach (var rwysData in Runways)

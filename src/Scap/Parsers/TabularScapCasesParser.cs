@@ -73,9 +73,9 @@ public class TabularScapCasesParser : IScapCasesParser<ScapBoeingDomainModule>
         return scapPartsArrayList.Select(x =>
         {
             // Each row works on its own deep copy so its values never leak into the other cases.
-            var cCase = scapCase.DeepCopy();
-            UpdateScapCase(cCase, x);
-            return cCase;
+            var caseCopy = scapCase.DeepCopy();
+            UpdateScapCase(caseCopy, x);
+            return caseCopy;
         }).ToList();
     }
 
@@ -115,29 +115,29 @@ public class TabularScapCasesParser : IScapCasesParser<ScapBoeingDomainModule>
 
         // After OPTIONS come the first array mnemonic and its values, running up to and including
         // the first line ending in '/'.
-        var unlsMnemonic = formattedScapInText.Skip(elements.Length + 1).First().ToUpper();
-        var unls = formattedScapInText.Skip(elements.Length + 2)
+        var firstArrayMnemonic = formattedScapInText.Skip(elements.Length + 1).First().ToUpper();
+        var firstArrayLines = formattedScapInText.Skip(elements.Length + 2)
             .TakeWhileIncludingLast(line => line[^1] != '/').ToArray(); // Should not have Index Out Of Range...
         // Positions count every value, including skipped 9.E20 / 9E20 ones, so the remaining items
         // keep their original positions.
-        var unlsMap = unls.SelectMany(line => line.Split(['\t', '/'], StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries))
+        var firstArrayMap = firstArrayLines.SelectMany(line => line.Split(['\t', '/'], StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries))
             .Select((item, i) => item is "9.E20" or "9E20" ? null : new ScapItem(i + 1, double.Parse(item, CultureInfo.InvariantCulture)))
             .Where(x => x != null).ToDictionary(x => x!.Position);
-        arrayMap[unlsMnemonic] = new ScapArray(unlsMnemonic) { ItemMap = unlsMap };
+        arrayMap[firstArrayMnemonic] = new ScapArray(firstArrayMnemonic) { ItemMap = firstArrayMap };
         
         // The second array follows the same layout straight after the first one's closing '/'
         // line.
-        var unumMnemonic = formattedScapInText.Skip(elements.Length + 2 + unls.Length).First().ToUpper();
-        var unums = formattedScapInText.Skip(elements.Length + 3 + unls.Length)
+        var secondArrayMnemonic = formattedScapInText.Skip(elements.Length + 2 + firstArrayLines.Length).First().ToUpper();
+        var secondArrayLines = formattedScapInText.Skip(elements.Length + 3 + firstArrayLines.Length)
             .TakeWhileIncludingLast(line => line[^1] != '/').ToArray(); // Should not have Index Out Of Range...
-        var unumMap = unums.SelectMany(line => line.Split(['\t', '/'], StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries))
+        var secondArrayMap = secondArrayLines.SelectMany(line => line.Split(['\t', '/'], StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries))
             .Select((item, i) => item is "9.E20" or "9E20" ? null : new ScapItem(i + 1, double.Parse(item, CultureInfo.InvariantCulture)))
             .Where(x => x != null).ToDictionary(x => x!.Position);
-        arrayMap[unumMnemonic] = new ScapArray(unumMnemonic) { ItemMap = unumMap };
+        arrayMap[secondArrayMnemonic] = new ScapArray(secondArrayMnemonic) { ItemMap = secondArrayMap };
 
         // Output lines of the form "NAME(pos) value" run until the exact "OUTPUT OPTION VARIABLE"
         // line. They add to or overwrite the arrays above.
-        var outputs = formattedScapInText.Skip(elements.Length + 3 + unls.Length + unums.Length)
+        var outputs = formattedScapInText.Skip(elements.Length + 3 + firstArrayLines.Length + secondArrayLines.Length)
             .TakeWhile(line => string.CompareOrdinal(line, "OUTPUT OPTION VARIABLE") != 0)
             .SelectMany(line => line.Split(';', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries))
             .Select(ParseParts).ToArray();
