@@ -13,7 +13,7 @@ namespace IxbeRio.ScapBoeing.Basis;
 public interface IAircraftDatabaseManager : IDomainService, ITransientDependency
 {
     /// <summary>
-    /// The six file-name pairs (list, aero, propulsion, table1, table2) may each be null. Only the
+    /// The five file-name pairs (list, aero, propulsion, table1, table2) may each be null. Only the
     /// revision number is required.
     /// </summary>
     Task<AircraftDatabase> CreateAsync(

@@ -89,9 +89,7 @@ public abstract class ScapBoeingManagerBase<TScapIn> : ScapManagerBase<TScapIn, 
     protected override string TemplateName => "BoeingScapIn";
     protected override string GetVersionOrNull(AcType acType, EngineType engineType)
     {
-        // The false flag asks for the version through the non-default lookup path of
-        // ScapVersionConsts.
-        return ScapVersionConsts.GetVersion(acType, engineType, false);
+        return ScapVersionConsts.GetVersion(acType, engineType, throwIfMissing: false);
     }
 
     /// <summary>

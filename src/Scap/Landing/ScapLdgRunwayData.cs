@@ -51,7 +51,7 @@ public class ScapLdgRunwayData : IHasScapItems, IHasArrayName, IHasScapElements
     /// For these versions position 4 is always written as zero, whatever Surface holds.
     /// </summary>
     [ScapItemGetter(4, typeof(ScapVersionConsts), nameof(ScapVersionConsts.B737_700W_Cfm56_7B24), Description = "RUNWAY SURFACE")]
-    [ScapItemGetter(4, typeof(ScapVersionConsts), "B737_700W_Cfm56_7B24A", Description = "RUNWAY SURFACE")]
+    [ScapItemGetter(4, typeof(ScapVersionConsts), nameof(ScapVersionConsts.B737_700W_Cfm56_7B24A), Description = "RUNWAY SURFACE")]
     [ScapItemGetter(4, typeof(ScapVersionConsts), nameof(ScapVersionConsts.B737_800W_Cfm56_7B26), Description = "RUNWAY SURFACE")]
     public RunwaySurface Surface1 => 0;
 

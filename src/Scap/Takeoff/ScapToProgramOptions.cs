@@ -410,7 +410,7 @@ public class ScapToProgramOptions : IHasScapItems, IHasArrayName
     {
         // This getter-only item always reports 0 to the engine, and only the Leap-1B28 variant
         // sends it.
-        get => 0;
+        get => Visibility.Sufficient;
     }
 
     /// <summary>
@@ -514,9 +514,9 @@ public class ScapToProgramOptions : IHasScapItems, IHasArrayName
         this.FixedV1ValueOrV1VrRatio = this.V1VrChoice switch
         {
             V1VrChoice.FixedV1 => fixedV1ValueOrV1VrRatio?.ConvertFromTo(v1Unit, this.Unit.Speed),
-            V1VrChoice.Ratio => (double?)fixedV1ValueOrV1VrRatio,
-            V1VrChoice.RatioOfIntermediateV1 => (double?)fixedV1ValueOrV1VrRatio,
-            _ => (double?)fixedV1ValueOrV1VrRatio
+            V1VrChoice.Ratio => fixedV1ValueOrV1VrRatio,
+            V1VrChoice.RatioOfIntermediateV1 => fixedV1ValueOrV1VrRatio,
+            _ => fixedV1ValueOrV1VrRatio
         };
         this.ImprovedClimbChoice = improvedClimbChoice;
         this.ImprovedClimbValue = improvedClimbValue;
@@ -531,7 +531,6 @@ public class ScapToProgramOptions : IHasScapItems, IHasArrayName
             alignmentAllowanceForToraToda.ConvertFromTo(alignmentAllowanceUnit, Unit.Distance);
         this.AlignmentAllowanceForAsda =
             alignmentAllowanceForAsda.ConvertFromTo(alignmentAllowanceUnit, Unit.Distance);
-        this.FixedGrossLevelOffHeightFlag = fixedGrossLevelOffHeightFlag;
         // This overwrites the property initializer of 400, so the constructor's default of 400 ft
         // is what actually applies.
         this.LowestLimitGrossLevelOffHeight =
