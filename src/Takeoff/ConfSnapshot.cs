@@ -216,8 +216,6 @@ public class ConfSnapshot : Entity<Guid>, IMultiTenant, IEntitySnapshot, IHasAnc
         , double? zeroFuelWeightInKilograms = null, ApproachClimbSpeedFlag2? approachClimbSpeedFlag = null, double? approachClimbSpeedIncrementInKt = null
         , FlightManagementComputerConfiguration? fmcConfiguration = null, FlapCutoutRestorationDoors? flapCutoutRestorationDoors = null) : base(id)
     {
-        // base(id) already sets Id; the repeat here assigns the same value.
-        Id = id;
         ConfId = confId;
         AcType = acType;
         EngineType = engineType;
